@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyManager : MonoBehaviour
+{
+    public static bool GameOver;
+}

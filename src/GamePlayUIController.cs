@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GamePlayUIController : MonoBehaviour
+{
+    public static bool isPaused;
+}
