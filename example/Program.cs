@@ -28,7 +28,7 @@ public static class Program
         gun.AddComponent<AudioSource>();
         gun.AddComponent<Light>();
         gun.AddComponent<playerGunShooting>().touchPad = new GameObject("TouchPad").AddComponent<TouchPad>();
-        enemy = new GameObject("Enemy") { tag = "Enemy" };
+        enemy = new GameObject("Enemy") { tag = "Enemy", layer = 1 };
         enemy.transform.position = new Vector3(0, 2, 10);
         enemy.AddComponent<Collider>();
         enemy.AddComponent<EnemyHealth>();

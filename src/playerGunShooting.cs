@@ -116,7 +116,7 @@ public class playerGunShooting : MonoBehaviour
         
         // Later blocks override earlier ones: enemy slowdown, then an active touch-pad finger,
         // then movement, then game over.
-        if (Physics.Raycast(shootRay, out shootHit, range)) {
+        if (Physics.Raycast(shootRay, out shootHit, range, shootableMask)) {
             if (shootHit.collider.transform.tag == "Enemy")
             {
                 Debug.Log("shootHit");
@@ -194,7 +194,7 @@ public class playerGunShooting : MonoBehaviour
         shootRay.origin = Camera.main.ScreenToWorldPoint(new Vector3(0.5f, 0.5f));
         shootRay.direction = Camera.main.transform.forward;
 
-        if (Physics.Raycast (shootRay, out shootHit, range))
+        if (Physics.Raycast (shootRay, out shootHit, range, shootableMask))
         {
             EnemyHealth enemyHealth = shootHit.collider.GetComponent <EnemyHealth> ();
 

@@ -29,7 +29,7 @@ public class rotateWithCamera : MonoBehaviour
         {
             // Only without movement input. With a fixedDeltaTime of 0.02 the blend factor is 0.4
             // every frame, regardless of frame rate.
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(new Vector3(transform.rotation.x, cam.transform.rotation.eulerAngles.y, transform.rotation.x)), 20 * Time.fixedDeltaTime);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(new Vector3(0, cam.transform.rotation.eulerAngles.y, 0)), 20 * Time.fixedDeltaTime);
         }
 
         // Releasing LT and zeroing delay makes the next fire wait firstDelay again.

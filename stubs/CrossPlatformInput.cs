@@ -20,6 +20,5 @@ public class TouchPad : MonoBehaviour
 {
     public float Xsensitivity = 1;
     public float Ysensitivity = 1;
-    // The id of the finger on the pad; -1 while there is none.
     public int m_Id = -1;
 }

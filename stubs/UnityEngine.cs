@@ -14,11 +14,12 @@ public class Object
 
 public class GameObject : Object
 {
-    // The scene's objects: the host clears it to load the scene anew.
+    // The scene: the host clears it to reload.
     public static readonly List<GameObject> scene = new();
     readonly List<Component> components = new();
     public string name;
     public string tag = "Untagged";
+    public int layer;
     public Transform transform;
 
     public GameObject(string name)
@@ -100,11 +101,11 @@ public struct RaycastHit
 
 public static class Physics
 {
-    public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
+    public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask = ~0)
     {
-        hit = new RaycastHit();
+        hit = default;
         N.Vector3 d = N.Vector3.Normalize(ray.direction);
-        foreach (Collider c in GameObject.scene.Select(g => g.GetComponent<Collider>()).Where(c => c))
+        foreach (Collider c in GameObject.scene.Select(g => g.GetComponent<Collider>()).Where(c => c && (layerMask >> c.gameObject.layer & 1) == 1))
         {
             N.Vector3 o = (N.Vector3)ray.origin - c.transform.position;
             float b = N.Vector3.Dot(o, d);
@@ -166,7 +167,6 @@ public struct Quaternion
     public float x, y, z, w;
     public static implicit operator N.Quaternion(Quaternion q) => new N.Quaternion(q.x, q.y, q.z, q.w);
     public static implicit operator Quaternion(N.Quaternion q) => new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W };
-    // Unity's order: z, then x, then y.
     public static Quaternion Euler(Vector3 e) => N.Quaternion.CreateFromYawPitchRoll(e.y * Deg, e.x * Deg, e.z * Deg);
     public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => N.Quaternion.Slerp(a, b, t);
     public Vector3 eulerAngles => new Vector3(Angle(MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1))),
@@ -191,8 +191,8 @@ public static class Input
 
 public static class LayerMask
 {
-    // No layers here: all of them.
-    public static int GetMask(params string[] layerNames) => ~0;
+    public static readonly List<string> layers = new() { "Default", "Shootable" };
+    public static int GetMask(params string[] layerNames) => layerNames.Sum(n => 1 << layers.IndexOf(n));
 }
 
 public static class Debug

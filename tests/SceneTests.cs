@@ -5,7 +5,7 @@ using Xunit;
 using static Program;
 using static UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager;
 
-// One class: the stand-ins' static state makes the tests run one at a time.
+// One class: the stand-ins hold static state.
 public class SceneTests
 {
     EnemyHealth enemyHealth;
@@ -23,6 +23,8 @@ public class SceneTests
         Input.touchCount = 0;
         Time.timeScale = 1;
         BuildScene();
+        // The player's own collider, not Shootable.
+        player.AddComponent<Collider>().transform.position = new Vector3(0, 2, 0);
         enemyHealth = enemy.GetComponent<EnemyHealth>();
         line = gun.GetComponent<LineRenderer>();
         anim = player.GetComponent<Animator>();
@@ -139,7 +141,7 @@ public class SceneTests
             SetButtonDown("LT");
             Frames(10);
             Assert.Equal(100, enemyHealth.currentHealth);
-            // At 0 health the block that clears InAttack is skipped.
+            // At 0 health InAttack stays set.
             Assert.Equal(health.currentHealth == 0, anim.GetBool("InAttack"));
         }
     }
@@ -152,7 +154,7 @@ public class SceneTests
         Frames(8);
         Assert.Equal(150, line.GetPosition(1).x, 3);
         mainCamera.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
-        new GameObject("Wall").AddComponent<Collider>().transform.position = new Vector3(0, 2, 5);
+        new GameObject("Wall") { layer = 1 }.AddComponent<Collider>().transform.position = new Vector3(0, 2, 5);
         Frames(8);
         Assert.Equal(new Vector3(0, 2, 4.5f), line.GetPosition(1));
         Assert.Equal(100, enemyHealth.currentHealth);
